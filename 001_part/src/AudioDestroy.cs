@@ -1,0 +1,21 @@
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+using UnityEngine.Audio;
+using UnityEngine.Networking;
+using System;
+
+ 
+
+[Serializable]
+public class AudioDestroy : MonoBehaviour
+{
+	public virtual void  Start (){
+		Destroy(gameObject,audio.clip.length);
+	}
+	
+	public virtual void  Main (){
+	}
+}

@@ -1,0 +1,48 @@
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+using UnityEngine.Audio;
+using UnityEngine.Networking;
+using System;
+
+ 
+
+[Serializable]
+public class CheckInternetConnection : MonoBehaviour
+{
+	public NetworkReachability  internetReachability;
+	
+	//Amount of time between check
+	public int checkInterval;
+	
+	public CheckInternetConnection (){
+		//Time between checks
+		checkInterval = 3;
+	}
+	
+	public virtual void  Start (){
+		InvokeRepeating("CheckInternet",0.1f,checkInterval);
+	}
+	
+	public virtual void  CheckInternet (){
+		
+		internetReachability = Application.internetReachability;
+		
+		Debug.Log("Network: "+internetReachability);
+		
+		if (((NetworkReachability)internetReachability).ToString() == "NotReachable") {
+			PlayerPrefs.SetInt("InternetConnection",0);
+		}
+
+		else if (((NetworkReachability)internetReachability).ToString() == "ReachableViaCarrierDataNetwork"
+		      || ((NetworkReachability)internetReachability).ToString() == "ReachableViaLocalAreaNetwork" ) {
+			PlayerPrefs.SetInt("InternetConnection",1);
+		}
+	}
+	
+	public virtual void  Main (){
+		
+	}
+}
