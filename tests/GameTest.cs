@@ -22,6 +22,48 @@ public abstract class GameTest
         return go;
     }
 
+    // Buttons with colliders, side by side on the screen.
+    protected static void Buttons(params string[] names)
+    {
+        for (var i = 0; i < names.Length; i++) At(names[i], -7 + i % 8 * 2, -4 + i / 8 * 2).AddComponent<BoxCollider2D>();
+    }
+
+    // As the scene's inspector does: each empty TextMesh or GameObject field of the script gets an object of its name.
+    protected static T Wire<T>(T script)
+    {
+        foreach (var f in typeof(T).GetFields())
+            if (f.GetValue(script) is null && (f.FieldType == typeof(TextMesh) || f.FieldType == typeof(GameObject)))
+            {
+                var go = new GameObject(f.Name);
+                f.SetValue(script, f.FieldType == typeof(TextMesh) ? go.AddComponent<TextMesh>() : go);
+            }
+        return script;
+    }
+
+    protected static void Load(string scene)
+    {
+        Application.LoadLevel(scene);
+        Host.Frame();
+        Host.Frame();
+    }
+
+    // The objects every scene keeps, as the game's first scene makes them.
+    protected static T Keep<T>() where T : MonoBehaviour, new()
+    {
+        var go = new GameObject(typeof(T).Name);
+        Object.DontDestroyOnLoad(go);
+        if (typeof(T) == typeof(Sounds)) go.AddComponent<AudioSource>();
+        return go.AddComponent<T>();
+    }
+
+    protected static IAPPersistentObject Store(string appstore)
+    {
+        PlayerPrefs.SetString("appstore", appstore);
+        var iap = Keep<IAPPersistentObject>();
+        iap.googleIABProductIDs = iap.amazonProductIDs = new[] { "removeads", "5000wrongwaydodge" };
+        return iap;
+    }
+
     protected static AudioClip Clip(string name) => new AudioClip { name = name, length = 1 };
 
     protected static bool Logged(string line) => Host.Log.Contains(line);

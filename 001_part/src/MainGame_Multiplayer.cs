@@ -57,6 +57,7 @@ public class MainGame_Multiplayer : MonoBehaviour
         PlayerPrefs.SetInt("numberOfTimesPlayed", PlayerPrefs.GetInt("numberOfTimesPlayed") + 1);
         Debug.Log("############ numberOfTimesPlayed = " + PlayerPrefs.GetInt("numberOfTimesPlayed"));
         totalCashText1.text = "Total Coins\n" + PlayerPrefs.GetInt("totalCash");
+        StartCoroutine(CheckInternet());
     }
 
     public virtual void Update()
@@ -140,6 +141,8 @@ public class MainGame_Multiplayer : MonoBehaviour
             {
                 whoWinsText.text = "Player 1 Wins\nCongrats".ToString();
                 PlayerPrefs.SetInt("player1wins", PlayerPrefs.GetInt("player1wins") + 1);
+                PlayerPrefs.SetInt("totalCash", PlayerPrefs.GetInt("totalCash") + betAmount);
+                cashGainedOrLost.text = "+" + betAmount;
             }
             else
             {
@@ -147,8 +150,11 @@ public class MainGame_Multiplayer : MonoBehaviour
                 {
                     whoWinsText.text = "Player 2 Wins\nCongrats".ToString();
                     PlayerPrefs.SetInt("player2wins", PlayerPrefs.GetInt("player2wins") + 1);
+                    PlayerPrefs.SetInt("totalCash", PlayerPrefs.GetInt("totalCash") - betAmount);
+                    cashGainedOrLost.text = "-" + betAmount;
                 }
             }
+            totalCashText.text = totalCashText1.text = "Total Coins\n" + PlayerPrefs.GetInt("totalCash");
             if (PlayerPrefs.GetInt("numberOfTimesPlayed") >= PlayerPrefs.GetInt("numberOfTimesNeededToPlayForRateGameToAppear"))
                 rateGameButton.SetActive(true);
             else

@@ -101,10 +101,30 @@ public class IAPPersistentObject : MonoBehaviour {
 		}
 	}
 	
+	void TryToPurchaseProduct(int productIndexIN)
+	{
+		if(PlayerPrefs.GetString("appstore") == "amazon")
+		{
+			AmazonIAP.initiatePurchaseRequest(amazonProductIDs[productIndexIN]);
+		}
+		else if(PlayerPrefs.GetString("appstore") == "google")
+		{
+			GoogleIAB.purchaseProduct(googleIABProductIDs[productIndexIN]);
+		}
+	}
+	
 	void TryToRestorePurchases()
 	{
 		Debug.Log("TryToRestorePurchases() called");
 		
+		if(PlayerPrefs.GetString("appstore") == "amazon")
+		{
+			AmazonIAP.initiatePurchaseUpdatesRequest();
+		}
+		else if(PlayerPrefs.GetString("appstore") == "google")
+		{
+			GoogleIAB.queryInventory( googleIABProductIDs );
+		}
 	}
 	
 	
@@ -134,6 +154,8 @@ public class IAPPersistentObject : MonoBehaviour {
 		Utils.logObject( purchases );
 		Utils.logObject( skus );
 		
+		foreach (var purchase in purchases)
+			DoPurchaseSuccessfulImplementation(purchase.productId);
 	}
 	
 	
@@ -222,7 +244,10 @@ public class IAPPersistentObject : MonoBehaviour {
 	{
         AmazonIAP.Log("purchaseUpdatesRequestSuccessfulEvent. revoked skus: " + revokedSkus.Count);
         foreach (var receipt in receipts)
+        {
             AmazonIAP.Log(receipt.ToString());
+            DoPurchaseSuccessfulImplementation(receipt.sku);
+        }
     }
 	
     void onSdkAvailableEvent(bool isTestMode)
