@@ -1,0 +1,126 @@
+// The start: plays Unity's part (the host) for the main menu and the online match, on the engine
+// stand-in in stubs/. It prints the scene's texts at each step; the stand-ins' log lines show the
+// ads, analytics and store calls. Usage: dotnet run --project example [google|amazon|noAds|...]
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+var texts = new List<TextMesh>();
+PlayerPrefs.SetString("appstore", args.Length > 0 ? args[0] : "google");
+
+// The objects every scene keeps.
+var camera = Keep("Main Camera");
+camera.tag = "MainCamera";
+camera.transform.position = new Vector3(0, 0, -10);
+camera.AddComponent<Camera>();
+var soundsObject = Keep("Sounds");
+soundsObject.AddComponent<AudioSource>();
+var sounds = soundsObject.AddComponent<Sounds>();
+sounds.touchSound = new AudioClip { name = "touchSound", length = 0.2f };
+sounds.coinSound = new AudioClip { name = "coinSound", length = 0.5f };
+Keep("FlurryPersistantObject").AddComponent<FlurryPersistantObject>();
+Keep("ChartboostPersistentObject").AddComponent<ChartboostPersistentObject>();
+Keep("ApplovinPersistentObject").AddComponent<ApplovinPersistentObject>();
+var admob = Keep("AdmobPersistentObject").AddComponent<AdmobPersistentObject>();
+admob.debugText = new GameObject("admobDebugText").AddComponent<TextMesh>();
+admob.debugText.transform.parent = admob.transform;
+Keep("AmazonAdsPersistentObject").AddComponent<AmazonAdsPersistentObject>();
+var iap = Keep("IAPPersistentObject").AddComponent<IAPPersistentObject>();
+iap.googleIABProductIDs = iap.amazonProductIDs = new[] { "removeads", "5000wrongwaydodge", "50000wrongwaydodge" };
+Keep("CheckInternetConnection").AddComponent<CheckInternetConnection>();
+
+Host.Scene("acc_mainMenuScene", () =>
+{
+    var menu = new GameObject("MainMenu").AddComponent<MainMenu>();
+    menu.totalCashText = Text("totalCashText", 0, 3);
+    Button("PlayGameButton", -6, 0);
+    Button("2PlayGameButton", -3, 0);
+    Button("BuyPropertiesButton", 0, 0);
+    menu.restorePurchasesButton = Button("RestorePurchasesButton", 3, 0);
+    menu.removeAdsButton = Button("RemoveAdsButton", 6, 0);
+    menu.exitGameButton = Button("ExitGameButton", 0, -3);
+});
+
+Host.Scene("acc_multiplayerOnline", () =>
+{
+    var match = new GameObject("MainGame_Multiplayer").AddComponent<MainGame_Multiplayer>();
+    match.player1ScoreText = Text("player1ScoreText", -6, 4);
+    match.player2ScoreText = Text("player2ScoreText", 6, 4);
+    match.player1WinsText = Text("player1WinsText", -6, 3);
+    match.player2WinsText = Text("player2WinsText", 6, 3);
+    match.totalCashText = Text("totalCashText", -6, 2);
+    match.totalCashText1 = Text("totalCashText1", 6, 2);
+    match.betAmountText = Text("betAmountText", 0, 4);
+    match.timer3DText = Text("timer3DText", 0, 3);
+    match.PreGamePopUp = new GameObject("PreGamePopUp");
+    Text("PreGamePopUpText_Player1", -4, 0).gameObject.AddComponent<PreGamePopUpText_Player1>().transform.parent = match.PreGamePopUp.transform;
+    Text("PreGamePopUpText_Player2", 4, 0).gameObject.AddComponent<PreGamePopUpText_Player2>().transform.parent = match.PreGamePopUp.transform;
+    match.YourScorePopUp = new GameObject("YourScorePopUp");
+    match.whoWinsText = Text("whoWinsText", 0, 1);
+    match.cashGainedOrLost = Text("cashGainedOrLost", 0, 0);
+    match.whoWinsText.transform.parent = match.cashGainedOrLost.transform.parent = match.YourScorePopUp.transform;
+    match.PostGamePopUp = new GameObject("PostGamePopUp");
+    var x = -6;
+    foreach (var name in new[] { "PlayAgainButton", "RestartButton", "MainMenuButton", "MoreGamesButton", "RateGameButton", "RemoveAdsButton", "galaxyClash2Promo" })
+        Button(name, x += 2, -2).transform.parent = match.PostGamePopUp.transform;
+    match.rateGameButton = GameObject.Find("RateGameButton");
+    match.internetConnLost = new GameObject("internetConnLost");
+    match.joystick1 = new GameObject("joystick1");
+    match.joystick2 = new GameObject("joystick2");
+    new GameObject("FindingAMatch").AddComponent<SpriteRenderer>();
+    var finding = Text("FindingAPlayer", 0, 1).gameObject.AddComponent<FindingAPlayer>();
+    finding.minTime = 1;
+    finding.maxTime = 3;
+    finding.timerGO = match.timer3DText.gameObject;
+});
+
+Application.LoadLevel("acc_mainMenuScene");
+Host.Run(1.1f);
+Show("main menu");
+Host.Tap("2PlayGameButton");
+Host.Frame();
+Show("finding a match");
+while (PlayerPrefs.GetInt("Player2No") == 0) Host.Frame();
+Show("match found");
+Host.Run(1);
+Show("match on");
+GameObject.Find("MainGame_Multiplayer").BroadcastMessage("GameOver", "Player1");
+Host.Run(0.5f);
+Show("match over, player 1 won");
+Host.Run(1);
+Host.Tap("MainMenuButton");
+Host.Run(1.1f);
+Show("main menu");
+Host.Tap("ExitGameButton");
+while (!Host.Log.Contains("Application.Quit()")) Host.Frame();
+
+GameObject Keep(string name)
+{
+    var go = new GameObject(name);
+    go.AddComponent<DontDestoryObjectBetweenLevels>();
+    return go;
+}
+
+TextMesh Text(string name, float x, float y)
+{
+    var go = new GameObject(name);
+    go.transform.position = new Vector3(x, y, 0);
+    texts.Add(go.AddComponent<TextMesh>());
+    return texts.Last();
+}
+
+GameObject Button(string name, float x, float y)
+{
+    var go = new GameObject(name);
+    go.transform.position = new Vector3(x, y, 0);
+    go.AddComponent<BoxCollider2D>();
+    return go;
+}
+
+void Show(string step)
+{
+    Console.WriteLine("== " + step);
+    foreach (var text in texts.Where(t => t && t.gameObject.activeInHierarchy && t.text != ""))
+        Console.WriteLine("   " + text.name + ": " + text.text.Replace("\n", " / "));
+}
