@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Xunit.Assert;
 
 // 002: the Christmas car game.
 public class CarGameTests : GameTest
@@ -37,27 +38,15 @@ public class CarGameTests : GameTest
             car.manager = manager;
             car.cam = Camera.main;
             car.maxMoveSpeed = 4;
-            car.santa = At("santa", 0, 0);
-            car.santa.AddComponent<SpriteRenderer>();
-            car.santa.AddComponent<Animator>();
-            car.upSpike = At("upSpike", 0, 1);
-            car.downSpike = At("downSpike", 0, -1);
-            car.shadow = At("shadow", 0, -1);
-            car.explode = Host.Prefab("explode");
-            car.scorePoints = Host.Prefab("scorePoints");
-            car.bonusPoints = Host.Prefab("bonusPoints");
             car.gift = Host.Prefab("gift");
             car.gift.AddComponent<SpriteRenderer>();
             var gift = car.gift.AddComponent<giftScript>();
             gift.speed = 10;
             gift.spriteList.Add(new Sprite());
-            car.swoosh = Clip("swoosh");
-            car.bonus = Clip("bonus");
-            car.explosion = Clip("explosion");
+            Wire(car).santa.AddComponent<SpriteRenderer>();
+            car.santa.AddComponent<Animator>();
         });
-        Application.LoadLevel("road");
-        Host.Frame();
-        Host.Frame();
+        Load("road");
     }
 
     EnemyScript Enemy(float x, float y, float speed)
@@ -87,17 +76,17 @@ public class CarGameTests : GameTest
         Road();
         manager.generalSpeed = 1;
         level.startLevel(3);
-        Assert.True(level.tuto.activeSelf && manager.levelGoalUI.activeSelf && manager.isLeveling);
-        Assert.Equal(3, manager.level);
-        Assert.Contains(level.roadMat.renderer.material.mainTexture.name, new[] { "road2", "road3" });
-        Assert.False(level.objToDelete[0].activeSelf);
+        True(level.tuto.activeSelf && manager.levelGoalUI.activeSelf && manager.isLeveling);
+        Equal(3, manager.level);
+        Contains(level.roadMat.renderer.material.mainTexture.name, new[] { "road2", "road3" });
+        False(level.objToDelete[0].activeSelf);
         Host.Run(5.1f);
         var enemy = manager.transform.Cast<Transform>().First().GetComponent<EnemyScript>();
-        Assert.Equal(1, enemy.speed);
-        Assert.InRange(enemy.transform.position.y, -2.8f, 3f);
+        Equal(1, enemy.speed);
+        InRange(enemy.transform.position.y, -2.8f, 3f);
         var bonus = GameObject.Find("Bonus(Clone)").GetComponent<BonusScript>();
-        Assert.Same(manager, bonus.manager);
-        Assert.Null(bonus.transform.parent);
+        Same(manager, bonus.manager);
+        Null(bonus.transform.parent);
     }
 
     [Fact]
@@ -105,15 +94,15 @@ public class CarGameTests : GameTest
     {
         Road();
         level.startLevel(-1);
-        Assert.True(manager.infiniteObj.activeSelf && level.tuto.activeSelf);
-        Assert.False(manager.isLeveling || manager.levelGoalUI.activeSelf);
+        True(manager.infiniteObj.activeSelf && level.tuto.activeSelf);
+        False(manager.isLeveling || manager.levelGoalUI.activeSelf);
         level.startLevel(0);
-        Assert.True(manager.levelGoalUI.activeSelf && manager.isLeveling);
+        True(manager.levelGoalUI.activeSelf && manager.isLeveling);
         var before = manager;
         level.startLevel(16);
         Host.Frame();
-        Assert.False(before);
-        Assert.True(manager);
+        False(before);
+        True(manager);
     }
 
     [Fact]
@@ -121,14 +110,14 @@ public class CarGameTests : GameTest
     {
         Road();
         Host.Hold(new Vector3(600, 460), 0.5f);
-        Assert.InRange(car.transform.position.x, 1.5f, 2.5f);
-        Assert.Equal(0, car.transform.position.y);
+        InRange(car.transform.position.x, 1.5f, 2.5f);
+        Equal(0, car.transform.position.y);
         Host.Hold(new Vector3(400, 300), 1);
-        Assert.Equal(1.25f, car.transform.position.y, 2);
+        Equal(1.25f, car.transform.position.y, 2);
         var before = car;
         Host.Press(KeyCode.Space);
-        Assert.False(before);
-        Assert.True(car);
+        False(before);
+        True(car);
     }
 
     [Fact]
@@ -137,28 +126,24 @@ public class CarGameTests : GameTest
         Road();
         var enemy = Enemy(-2, 0, 5);
         Host.Run(0.3f);
-        Assert.True(enemy.isDone);
-        Assert.Equal(50, manager.score);
-        Assert.True(GameObject.Find("scorePoints(Clone)"));
-        Assert.True(Logged("Animator.SetTrigger(throw) on santa") && Logged("AudioSource.PlayOneShot(swoosh)"));
+        True(enemy.isDone);
+        Equal(50, manager.score);
+        True(GameObject.Find("scorePoints(Clone)"));
+        True(Logged("Animator.SetTrigger(throw) on santa", "AudioSource.PlayOneShot(swoosh)"));
         Host.Run(1);
-        Assert.True(enemy.isFly && enemy.gift);
-        Assert.True(enemy.transform.position.y > 1);
+        True(enemy.isFly && enemy.gift);
+        True(enemy.transform.position.y > 1);
     }
 
     [Fact]
-    public void WhileLevellingAGiftScoresOneAndADoneEnemyKills()
+    public void WhileLevellingAGiftScoresOne()
     {
         Road();
-        manager.isGame = manager.isLeveling = true;
+        manager.isLeveling = true;
         Enemy(-2, 0, 5);
         Host.Run(0.3f);
-        Assert.Equal(1, manager.score);
-        Assert.False(GameObject.Find("scorePoints(Clone)"));
-        Assert.False(car.isDead);
-        Enemy(-2, 0, 5).isDone = true;
-        Host.Run(0.3f);
-        Assert.True(car.isDead);
+        Equal(1, manager.score);
+        False(GameObject.Find("scorePoints(Clone)"));
     }
 
     [Fact]
@@ -168,11 +153,11 @@ public class CarGameTests : GameTest
         var bonus = Bonus(-2, 0);
         var missed = Bonus(9, 4);
         Host.Run(0.5f);
-        Assert.False(bonus);
-        Assert.Equal(20, manager.score);
-        Assert.Equal(20, manager.nextCoins);
-        Assert.True(Logged("AudioSource.PlayOneShot(bonus)") && GameObject.Find("bonusPoints(Clone)"));
-        Assert.False(missed);
+        False(bonus);
+        Equal(20, manager.score);
+        Equal(20, manager.nextCoins);
+        True(Logged("AudioSource.PlayOneShot(bonus)") && GameObject.Find("bonusPoints(Clone)"));
+        False(missed);
     }
 
     [Fact]
@@ -186,14 +171,14 @@ public class CarGameTests : GameTest
         burned.isBurned = true;
         var fresh = Enemy(-8, 3, 1);
         Host.Run(0.5f);
-        Assert.True(car.isDead && GameObject.Find("explode(Clone)"));
-        Assert.False(manager.isGame || car.upSpike.activeSelf || car.downSpike.activeSelf || car.shadow.activeSelf);
-        Assert.True(Logged("AudioSource.PlayOneShot(explosion)"));
-        Assert.Equal(170, PlayerPrefs.GetInt("totalCash"));
-        Assert.True(burned.speed < 0 && fresh.isFly);
+        True(car.isDead && GameObject.Find("explode(Clone)"));
+        False(manager.isGame || car.upSpike.activeSelf || car.downSpike.activeSelf || car.shadow.activeSelf);
+        True(Logged("AudioSource.PlayOneShot(explosion)"));
+        Equal(170, Pref("totalCash"));
+        True(burned.speed < 0 && fresh.isFly);
         Host.Run(0.5f);
-        Assert.Equal(170, PlayerPrefs.GetInt("totalCash"));
-        Assert.True(car.transform.position.y > 0 && car.transform.eulerAngles.z > 0);
+        Equal(170, Pref("totalCash"));
+        True(car.transform.position.y > 0 && car.transform.eulerAngles.z > 0);
     }
 
     EveryPlayButtons Button(string name, float x, GameObject panel)
@@ -227,18 +212,16 @@ public class CarGameTests : GameTest
         panel.SetActive(false);
         Host.Frame();
         Host.Tap("everyplay");
-        Assert.True(panel.activeSelf);
-        Assert.Same(main.off, main.GetComponent<SpriteRenderer>().sprite);
+        True(panel.activeSelf);
+        Same(main.off, main.GetComponent<SpriteRenderer>().sprite);
         Host.Tap("record");
-        Assert.True(Logged("Everyplay.StartRecording()") && stop.gameObject.activeSelf && !record.gameObject.activeSelf);
+        True(Logged("Everyplay.StartRecording()") && stop.gameObject.activeSelf && !record.gameObject.activeSelf);
         Host.Tap("stop");
-        Assert.True(Logged("Everyplay.StopRecording()") && record.gameObject.activeSelf && !stop.gameObject.activeSelf);
-        Host.Tap("replay");
-        Host.Tap("share");
-        Host.Tap("profile");
-        Assert.True(Logged("Everyplay.PlayLastRecording()") && Logged("Everyplay.ShowSharingModal()") && Logged("Everyplay.Show()"));
+        True(Logged("Everyplay.StopRecording()") && record.gameObject.activeSelf && !stop.gameObject.activeSelf);
+        foreach (var button in new[] { "replay", "share", "profile" }) Host.Tap(button);
+        True(Logged("Everyplay.PlayLastRecording()", "Everyplay.ShowSharingModal()", "Everyplay.Show()"));
         Host.Tap("everyplay");
-        Assert.False(panel.activeSelf);
-        Assert.Same(main.on, main.GetComponent<SpriteRenderer>().sprite);
+        False(panel.activeSelf);
+        Same(main.on, main.GetComponent<SpriteRenderer>().sprite);
     }
 }

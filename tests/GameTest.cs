@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -28,14 +29,15 @@ public abstract class GameTest
         for (var i = 0; i < names.Length; i++) At(names[i], -7 + i % 8 * 2, -4 + i / 8 * 2).AddComponent<BoxCollider2D>();
     }
 
-    // As the scene's inspector does: each empty TextMesh or GameObject field of the script gets an object of its name.
+    // As the scene's inspector does: each empty TextMesh, GameObject or AudioClip field gets one of its name.
     protected static T Wire<T>(T script)
     {
         foreach (var f in typeof(T).GetFields())
-            if (f.GetValue(script) is null && (f.FieldType == typeof(TextMesh) || f.FieldType == typeof(GameObject)))
+            if (f.GetValue(script) is null)
             {
-                var go = new GameObject(f.Name);
-                f.SetValue(script, f.FieldType == typeof(TextMesh) ? go.AddComponent<TextMesh>() : go);
+                if (f.FieldType == typeof(AudioClip)) f.SetValue(script, Clip(f.Name));
+                if (f.FieldType == typeof(GameObject)) f.SetValue(script, new GameObject(f.Name));
+                if (f.FieldType == typeof(TextMesh)) f.SetValue(script, new GameObject(f.Name).AddComponent<TextMesh>());
             }
         return script;
     }
@@ -66,5 +68,7 @@ public abstract class GameTest
 
     protected static AudioClip Clip(string name) => new AudioClip { name = name, length = 1 };
 
-    protected static bool Logged(string line) => Host.Log.Contains(line);
+    protected static int Pref(string key) => PlayerPrefs.GetInt(key);
+
+    protected static bool Logged(params string[] lines) => lines.All(Host.Log.Contains);
 }
