@@ -111,7 +111,7 @@ namespace UnityEngine
     public static class Physics2D
     {
         internal static List<Collider2D> Colliders() =>
-            Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider2D>()).Where(c => c.enabled).ToList();
+            Host.Live<Collider2D>().Where(c => c.enabled).ToList();
 
         // The nearest collider whose box lies under the ray (the ray looks along z).
         public static RaycastHit2D GetRayIntersection(Ray ray, float distance) => new RaycastHit2D

@@ -72,7 +72,7 @@ namespace UnityEngine
             var answers = later;
             later = new List<Action>();
             answers.ForEach(Guard);
-            var live = objects.Where(g => g.activeInHierarchy).SelectMany(g => Behaviours(g, false)).ToList();
+            var live = objects.SelectMany(g => Behaviours(g, false)).ToList();
             foreach (var b in live.Where(b => !b.started)) { b.started = true; Send(b, "Start"); }
             Each(live, "FixedUpdate");
             Physics();
@@ -132,6 +132,9 @@ namespace UnityEngine
             foreach (var go in objects.ToList()) Wake(go, false, false);
             foreach (var go in kept) foreach (var b in Behaviours(go, true)) Send(b, "OnLevelWasLoaded", index);
         }
+
+        // The components of that type on active objects.
+        internal static List<T> Live<T>() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
 
         // Behaviours of an active object (and of its active children), in order.
         internal static List<MonoBehaviour> Behaviours(GameObject go, bool deep)
@@ -231,7 +234,7 @@ namespace UnityEngine
 
         static void Physics()
         {
-            foreach (var body in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody2D>()).ToList())
+            foreach (var body in Live<Rigidbody2D>())
                 body.transform.position += (Vector3)body.velocity * Time.deltaTime;
             var colliders = Physics2D.Colliders();
             var now = new HashSet<(Collider2D, Collider2D)>();
