@@ -100,9 +100,11 @@ public class AdsAndStoreTests : GameTest
         Prime31.Store.Pays = true;
         iap.BroadcastMessage("TryToConsumeProduct", "5000wrongwaydodge");
         Host.Run(0.1f);
-        Equal(5000, Pref("totalCash"));
         Equal(1, Pref("playerMadeAPurchase"));
         True(Logged("EasyAmazonAdsManager.HideBanner()", "AdMobAndroid.destroyBanner()"));
+        iap.BroadcastMessage("TryToRestorePurchases");
+        Host.Frame();
+        Equal(5000, Pref("totalCash"));
     }
 
     [Fact]
@@ -136,6 +138,7 @@ public class AdsAndStoreTests : GameTest
         iap.BroadcastMessage("TryToRestorePurchases");
         Host.Frame();
         Equal(1, Pref("playerMadeAPurchase"));
+        Equal(5000, Pref("totalCash"));
     }
 
     [Fact]

@@ -155,7 +155,8 @@ public class IAPPersistentObject : MonoBehaviour {
 		Utils.logObject( skus );
 		
 		foreach (var purchase in purchases)
-			DoPurchaseSuccessfulImplementation(purchase.productId);
+			if(purchase.productId == googleIABProductIDs[0])
+				DoPurchaseSuccessfulImplementation(purchase.productId);
 	}
 	
 	
@@ -246,7 +247,8 @@ public class IAPPersistentObject : MonoBehaviour {
         foreach (var receipt in receipts)
         {
             AmazonIAP.Log(receipt.ToString());
-            DoPurchaseSuccessfulImplementation(receipt.sku);
+            if(receipt.sku == amazonProductIDs[0])
+                DoPurchaseSuccessfulImplementation(receipt.sku);
         }
     }
 	
