@@ -1,6 +1,7 @@
-// The start: plays Unity's part (the host) for the main menu and the online match, on the engine
-// stand-in in stubs/. It prints the scene's texts at each step; the stand-ins' log lines show the
-// ads, analytics and store calls. Usage: dotnet run --project example [google|amazon|noAds|...]
+// The start: plays Unity's part (the host) for the main menu, the online match and a car level,
+// on the engine stand-in in stubs/. It prints the scene's texts at each step; the stand-ins' log
+// lines show the ads, analytics, store and car game calls.
+// Usage: dotnet run --project example [google|amazon|noAds|...]
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -75,6 +76,68 @@ Host.Scene("acc_multiplayerOnline", () =>
     finding.timerGO = match.timer3DText.gameObject;
 });
 
+// The car game's level (002), which the menu's Play button loads.
+LevelManager level = null;
+CarControl car = null;
+Host.Scene("acc_mainGameScene", () =>
+{
+    var managerObject = new GameObject("Manager");
+    managerObject.transform.position = new Vector3(-11, 0, 0);
+    var manager = managerObject.AddComponent<CarManager>();
+    level = managerObject.AddComponent<LevelManager>();
+    manager.generalSpeed = 3;
+    manager.enemies = new[] { Host.Prefab("enemyCar"), Host.Prefab("enemyCarBurned") };
+    foreach (var enemy in manager.enemies)
+    {
+        enemy.AddComponent<EdgeCollider2D>();
+        var script = enemy.AddComponent<EnemyScript>();
+        script.isBurned = enemy.name.EndsWith("Burned");
+        script.giftPlace = Host.Prefab("giftPlace");
+        script.giftPlace.transform.parent = enemy.transform;
+        script.giftPlace.transform.localPosition = new Vector3(0, 0.5f, 0);
+    }
+    manager.bonus = Host.Prefab("Bonus");
+    manager.bonus.AddComponent<Rigidbody2D>();
+    manager.bonus.AddComponent<BoxCollider2D>();
+    manager.bonus.AddComponent<BonusScript>();
+    manager.levelGoalUI = new GameObject("levelGoalUI");
+    manager.infiniteObj = new GameObject("infiniteObj");
+    level.tuto = new GameObject("tuto");
+    manager.levelGoalUI.SetActive(false);
+    manager.infiniteObj.SetActive(false);
+    level.tuto.SetActive(false);
+    level.roadMat = new GameObject("road");
+    level.roadMat.AddComponent<Renderer>();
+    for (var i = 0; i < 4; i++) level.roadText.Add(new Texture { name = "road" + i });
+    level.objToDelete.Add(new GameObject("levelsMenu"));
+    var carObject = new GameObject("Car") { tag = "Player" };
+    carObject.AddComponent<BoxCollider2D>().isTrigger = true;
+    carObject.AddComponent<AudioSource>();
+    car = carObject.AddComponent<CarControl>();
+    car.manager = manager;
+    car.cam = Camera.main;
+    car.maxMoveSpeed = 5;
+    car.upSpike = new GameObject("upSpike");
+    car.downSpike = new GameObject("downSpike");
+    car.shadow = new GameObject("shadow");
+    car.santa = new GameObject("santa");
+    car.santa.AddComponent<SpriteRenderer>();
+    car.santa.AddComponent<Animator>();
+    car.explode = Host.Prefab("explode");
+    car.scorePoints = Host.Prefab("scorePoints");
+    car.bonusPoints = Host.Prefab("bonusPoints");
+    car.gift = Host.Prefab("gift");
+    car.gift.AddComponent<SpriteRenderer>();
+    var gift = car.gift.AddComponent<giftScript>();
+    gift.speed = 10;
+    gift.spriteList.Add(new Sprite { name = "gift" });
+    car.explosion = new AudioClip { name = "explosion", length = 1 };
+    car.bonus = new AudioClip { name = "bonus", length = 0.5f };
+    car.hoho1 = new AudioClip { name = "hoho1", length = 1 };
+    car.hoho2 = new AudioClip { name = "hoho2", length = 1 };
+    car.swoosh = new AudioClip { name = "swoosh", length = 0.5f };
+});
+
 Application.LoadLevel("acc_mainMenuScene");
 Host.Run(1.1f);
 Show("main menu");
@@ -92,8 +155,11 @@ Host.Run(1);
 Host.Tap("MainMenuButton");
 Host.Run(1.1f);
 Show("main menu");
-Host.Tap("ExitGameButton");
-while (!Host.Log.Contains("Application.Quit()")) Host.Frame();
+Host.Tap("PlayGameButton");
+level.startLevel(1);
+Host.Hold(new Vector3(520, 240), 0.5f);
+for (var frames = 0; frames < 3000 && !car.isDead; frames++) Host.Frame();
+Console.WriteLine("== car died: score " + car.manager.score + ", coins " + car.manager.nextCoins + ", totalCash " + PlayerPrefs.GetInt("totalCash"));
 
 GameObject Keep(string name)
 {
