@@ -4,7 +4,6 @@
 // and nothing is owned, unless a test itself sets Store.Pays; then a purchase succeeds, and the product
 // is owned until consumed.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -51,8 +50,7 @@ namespace Prime31
 
     public static class Utils
     {
-        public static void logObject(object obj) =>
-            Debug.Log(obj is IEnumerable list ? "[" + string.Join(", ", list.Cast<object>()) + "]" : obj);
+        public static void logObject(object obj) => Debug.Log(Host.Shown(obj));
     }
 
     public static class GoogleIABManager

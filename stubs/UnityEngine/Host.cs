@@ -112,8 +112,10 @@ namespace UnityEngine
 
         internal static void Later(Action answer) => later.Add(answer);
 
-        internal static void Call(string what, params object[] args) =>
-            Debug.Log(what + "(" + string.Join(", ", args.Select(a => a is IEnumerable e && !(a is string) ? "[" + string.Join(", ", e.Cast<object>()) + "]" : a)) + ")");
+        internal static void Call(string what, params object[] args) => Debug.Log(what + "(" + string.Join(", ", args.Select(Shown)) + ")");
+
+        // A list shows as [a, b, ...].
+        internal static object Shown(object a) => a is IEnumerable e && !(a is string) ? "[" + string.Join(", ", e.Cast<object>()) + "]" : a;
 
         internal static void Load(int index) { if (index >= 0 && index < scenes.Count) loading = scenes[index].name; }
         internal static void Load(string name) => loading = name;
