@@ -78,7 +78,7 @@ public class CarGameTests : GameTest
         level.startLevel(3);
         True(level.tuto.activeSelf && manager.levelGoalUI.activeSelf && manager.isLeveling);
         Equal(3, manager.level);
-        Contains(level.roadMat.renderer.material.mainTexture.name, new[] { "road2", "road3" });
+        Contains(level.roadMat.GetComponent<Renderer>().material.mainTexture.name, new[] { "road2", "road3" });
         False(level.objToDelete[0].activeSelf);
         Host.Run(5.1f);
         var enemy = manager.transform.Cast<Transform>().First().GetComponent<EnemyScript>();

@@ -154,7 +154,7 @@ public class MenuAndMatchTests : GameTest
         Host.Run(1);
         Equal("player" + player + "\n0", match.player2ScoreText.text);
         True(match.timer3DText.gameObject.activeSelf);
-        False(GameObject.Find("FindingAMatch").renderer.enabled);
+        False(GameObject.Find("FindingAMatch").GetComponent<Renderer>().enabled);
     }
 
     [Fact]
@@ -211,7 +211,7 @@ public class MenuAndMatchTests : GameTest
         InRange(bird.transform.position.x, 3, 6);
         InRange(back.transform.position.x, 0, 20);
         Contains(sprites.GetComponent<SpriteRenderer>().sprite, four);
-        NotEqual(new Color(1, 1, 1), colour.renderer.material.color);
+        NotEqual(new Color(1, 1, 1), colour.GetComponent<Renderer>().material.color);
         True(Logged("Animation.Play() on eyes"));
     }
 
@@ -237,7 +237,7 @@ public class MenuAndMatchTests : GameTest
         NotEqual(placed, jumping.transform.position.x);
         InRange(jumping.transform.position.x, -0.5f, 0.5f);
         True(Logged("AudioSource.PlayOneShot(coinSound)") && GameObject.Find("particles(Clone)"));
-        False(coin.collider2D.enabled || coin.renderer.enabled);
+        False(coin.GetComponent<Collider2D>().enabled || coin.GetComponent<Renderer>().enabled);
         Host.Run(5.6f);
         False(coin);
     }

@@ -13,7 +13,7 @@ using System;
 public class AudioDestroy : MonoBehaviour
 {
 	public virtual void  Start (){
-		Destroy(gameObject,audio.clip.length);
+		Destroy(gameObject,GetComponent<AudioSource>().clip.length);
 	}
 	
 	public virtual void  Main (){

@@ -22,7 +22,7 @@ public class BackgroundColorChangingScript : MonoBehaviour
 		if (timeLeft <= Time.deltaTime){
 			// transition complete
 			// assign the target color
-			gameObject.renderer.material.color = targetColor;
+			gameObject.GetComponent<Renderer>().material.color = targetColor;
 			
 			// start a new transition
 			targetColor = new Color(UnityEngine.Random.value,UnityEngine.Random.value,UnityEngine.Random.value);
@@ -30,7 +30,7 @@ public class BackgroundColorChangingScript : MonoBehaviour
 		}
 		
 		else{
-			renderer.material.color = Color.Lerp(renderer.material.color, targetColor, Time.deltaTime / timeLeft);
+			GetComponent<Renderer>().material.color = Color.Lerp(GetComponent<Renderer>().material.color, targetColor, Time.deltaTime / timeLeft);
 			timeLeft -= Time.deltaTime;
 		}
 	}

@@ -169,7 +169,7 @@ public class BetScene : MonoBehaviour
 	
 	public virtual void  DisableAllColliders (){
 		for (var x = 0; x < buttons.Length; x++){
-			buttons[x].collider2D.enabled = false;
+			buttons[x].GetComponent<Collider2D>().enabled = false;
 		}
 	}
 	

@@ -40,8 +40,8 @@ public class CoinScript : MonoBehaviour
 			
 			Instantiate(particles_coin,transform.position,Quaternion.identity);
 			
-			collider2D.enabled = false;
-			renderer.enabled = false;
+			GetComponent<Collider2D>().enabled = false;
+			GetComponent<Renderer>().enabled = false;
 		}
 	}
 	

@@ -34,7 +34,7 @@ public class EyesScript : MonoBehaviour
 	
 	public virtual IEnumerator  RandomTime (){
 		yield return new WaitForSeconds(waitFor);
-		animation.Play();
+		GetComponent<Animation>().Play();
 	}
 	
 	public virtual void  Main (){

@@ -62,7 +62,7 @@ public class FindingAPlayer : MonoBehaviour
 		
 		mainGameMultiplayerScript.player2ScoreText.text = "player"+PlayerPrefs.GetInt("Player2No") +"\n0";
 		
-		findAPlayer.renderer.enabled = false;
+		findAPlayer.GetComponent<Renderer>().enabled = false;
 		
 		timerGO.SetActive(true);
 		

@@ -10,10 +10,10 @@ public class Sounds : MonoBehaviour
 	public AudioClip coinSound;
 	
 	public virtual void  PlayTouchSound (){
-		audio.PlayOneShot(touchSound);
+		GetComponent<AudioSource>().PlayOneShot(touchSound);
 	}
 	
 	public virtual void  PlayCoinSound (){
-		audio.PlayOneShot(coinSound);
+		GetComponent<AudioSource>().PlayOneShot(coinSound);
 	}
 }

@@ -6,7 +6,7 @@ public class BonusScript : MonoBehaviour {
     public CarManager manager;
 	// Use this for initialization
 	void Start () {
-        rigidbody2D.velocity = new Vector2(speed, 0);
+        GetComponent<Rigidbody2D>().velocity = new Vector2(speed, 0);
 	}
 	
 	// Update is called once per frame

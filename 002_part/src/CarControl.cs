@@ -68,7 +68,7 @@ public class CarControl : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         audio = GetComponent<AudioSource>();
-        body = rigidbody2D;
+        body = GetComponent<Rigidbody2D>();
         pos = transform.position;
         characterNewXPosition = transform.position.x;
         characterNewYPosition = transform.position.y;

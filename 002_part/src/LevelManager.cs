@@ -32,16 +32,16 @@ public class LevelManager : MonoBehaviour {
 		{
 			if( carMgr.level % 2 == 0)
 			{
-				roadMat.renderer.material.mainTexture = roadText[Random.Range(0,2)];
+				roadMat.GetComponent<Renderer>().material.mainTexture = roadText[Random.Range(0,2)];
 			}
 			else
 			{
-				roadMat.renderer.material.mainTexture = roadText[Random.Range(2,4)];
+				roadMat.GetComponent<Renderer>().material.mainTexture = roadText[Random.Range(2,4)];
 			}
 		}
 		else
 		{
-			roadMat.renderer.material.mainTexture = roadText[Random.Range(0,roadText.Count)];
+			roadMat.GetComponent<Renderer>().material.mainTexture = roadText[Random.Range(0,roadText.Count)];
 		}
 	}
 	

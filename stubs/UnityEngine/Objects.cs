@@ -115,12 +115,6 @@ namespace UnityEngine
             foreach (var b in Host.Behaviours(this, true)) received |= parameter == null ? Host.Send(b, methodName) : Host.Send(b, methodName, parameter);
             if (!received) Debug.Log("BroadcastMessage " + methodName + " has no receiver!");
         }
-
-        public Renderer renderer => GetComponent<Renderer>();
-        public Collider2D collider2D => GetComponent<Collider2D>();
-        public Rigidbody2D rigidbody2D => GetComponent<Rigidbody2D>();
-        public AudioSource audio => GetComponent<AudioSource>();
-        public Animation animation => GetComponent<Animation>();
     }
 
     public class Component : Object
@@ -132,11 +126,6 @@ namespace UnityEngine
         public string tag => gameObject.tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
-        public Renderer renderer => gameObject.renderer;
-        public Collider2D collider2D => gameObject.collider2D;
-        public Rigidbody2D rigidbody2D => gameObject.rigidbody2D;
-        public AudioSource audio => gameObject.audio;
-        public Animation animation => gameObject.animation;
     }
 
     public class Behaviour : Component
