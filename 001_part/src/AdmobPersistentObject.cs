@@ -39,8 +39,8 @@ public class AdmobPersistentObject : MonoBehaviour
 		var heightPixels = metrics.Get<int>("heightPixels");
 		var widthPixels = metrics.Get<int>("widthPixels");
 		
-		widthInches = (float)widthPixels / xdpi;
-		heightInches = (float)heightPixels / ydpi;
+		widthInches = widthPixels / xdpi;
+		heightInches = heightPixels / ydpi;
 		
 		debugText.text = "android.util.DisplayMetrics" +
 		                 "\nDensity: "+density+

@@ -101,7 +101,7 @@ public class BetScene : MonoBehaviour
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			
 			//assign the result of the raycast to the variable hit
-			RaycastHit2D hit = (Physics2D.GetRayIntersection(ray, Mathf.Infinity));
+			RaycastHit2D hit = Physics2D.GetRayIntersection(ray, Mathf.Infinity);
 			
 			//if hit then do something below
 			if(hit.collider!=null && hit.collider.transform.name == "PlayGameButton")

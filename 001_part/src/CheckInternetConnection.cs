@@ -31,12 +31,12 @@ public class CheckInternetConnection : MonoBehaviour
 		
 		Debug.Log("Network: "+internetReachability);
 		
-		if (((NetworkReachability)internetReachability).ToString() == "NotReachable") {
+		if (internetReachability == NetworkReachability.NotReachable) {
 			PlayerPrefs.SetInt("InternetConnection",0);
 		}
 
-		else if (((NetworkReachability)internetReachability).ToString() == "ReachableViaCarrierDataNetwork"
-		      || ((NetworkReachability)internetReachability).ToString() == "ReachableViaLocalAreaNetwork" ) {
+		else if (internetReachability == NetworkReachability.ReachableViaCarrierDataNetwork
+		      || internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork ) {
 			PlayerPrefs.SetInt("InternetConnection",1);
 		}
 	}

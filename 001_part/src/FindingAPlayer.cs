@@ -40,7 +40,7 @@ public class FindingAPlayer : MonoBehaviour
 		
 		mainGameMultiplayerScript.player2ScoreText.text = "player\n0";
 		
-		textMesh.text = "Finding A Match\n(Live longer than other\n player to win  the coins)".ToString();
+		textMesh.text = "Finding A Match\n(Live longer than other\n player to win  the coins)";
 		
 		StartCoroutine(MatchFound());
 	}
@@ -65,7 +65,7 @@ public class FindingAPlayer : MonoBehaviour
 		
 		timerGO.SetActive(true);
 		
-		textMesh.text = "".ToString();
+		textMesh.text = "";
 	}
 	
 	

@@ -38,7 +38,7 @@ public class MainGame_Multiplayer : MonoBehaviour
     public virtual void Awake()
     {
         gameOver = false;
-        if ((bool)GameObject.Find("FlurryPersistantObject"))
+        if (GameObject.Find("FlurryPersistantObject"))
             GameObject.Find("FlurryPersistantObject").BroadcastMessage("TrackEvent", "Player started a multiplayer match");
         betAmount = PlayerPrefs.GetInt("betAmount");
         Time.timeScale = 1;
@@ -139,7 +139,7 @@ public class MainGame_Multiplayer : MonoBehaviour
             YourScorePopUp.SetActive(true);
             if (whoWon == "Player1")
             {
-                whoWinsText.text = "Player 1 Wins\nCongrats".ToString();
+                whoWinsText.text = "Player 1 Wins\nCongrats";
                 PlayerPrefs.SetInt("player1wins", PlayerPrefs.GetInt("player1wins") + 1);
                 PlayerPrefs.SetInt("totalCash", PlayerPrefs.GetInt("totalCash") + betAmount);
                 cashGainedOrLost.text = "+" + betAmount;
@@ -148,7 +148,7 @@ public class MainGame_Multiplayer : MonoBehaviour
             {
                 if (whoWon == "Player2")
                 {
-                    whoWinsText.text = "Player 2 Wins\nCongrats".ToString();
+                    whoWinsText.text = "Player 2 Wins\nCongrats";
                     PlayerPrefs.SetInt("player2wins", PlayerPrefs.GetInt("player2wins") + 1);
                     PlayerPrefs.SetInt("totalCash", PlayerPrefs.GetInt("totalCash") - betAmount);
                     cashGainedOrLost.text = "-" + betAmount;
@@ -180,7 +180,7 @@ public class MainGame_Multiplayer : MonoBehaviour
         if (Application.internetReachability == NetworkReachability.NotReachable)
         {
             internetConnLost.SetActive(true);
-            yield return new WaitForSeconds((float)2);
+            yield return new WaitForSeconds(2);
             Application.LoadLevel("acc_mainMenuScene");
         }
     }
