@@ -23,7 +23,6 @@ public class AdmobPersistentObject : MonoBehaviour
 		}
 		
 		var actClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		var dmClass = new AndroidJavaClass("android.util.DisplayMetrics");
 		var metrics = new AndroidJavaObject("android.util.DisplayMetrics");
 		var activity = actClass.GetStatic<AndroidJavaObject>("currentActivity");
 		var winManager = activity.Call<AndroidJavaObject>("getWindowManager");

@@ -18,8 +18,7 @@ public class BackGrassScript : MonoBehaviour
 	}
 	
 	public virtual void  Start (){
-		GrassSpannerScript grassSpannerScript;
-		grassSpannerScript = (GrassSpannerScript)GameObject.Find("BackGrassSpanner").GetComponent(typeof(GrassSpannerScript));
+		GrassSpannerScript grassSpannerScript = (GrassSpannerScript)GameObject.Find("BackGrassSpanner").GetComponent(typeof(GrassSpannerScript));
 		
 		moveSpeed = grassSpannerScript.moveSpeed;
 	}

@@ -83,8 +83,7 @@ public class BetScene : MonoBehaviour
 	}
 	
 	public virtual void  UpdateText (){
-		var betAmount = 0;
-		betAmount = PlayerPrefs.GetInt("betAmount");
+		var betAmount = PlayerPrefs.GetInt("betAmount");
 		
 		betText.text = ""+betAmount;
 		

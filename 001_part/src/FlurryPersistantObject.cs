@@ -34,12 +34,10 @@ public class FlurryPersistantObject : MonoBehaviour
 	}
 	
 	public virtual void  OnApplicationPause ( bool  pause  ){
-		bool paused = true;
-		
 		Debug.Log("###############OnApplicationPause() called in FlurryAndroidPersistentObject.js. Game paused = "+pause);
 		
 		//If pausing the app then call the method onEndSession()
-		if (pause == paused){	
+		if (pause){	
 			FlurryAndroid.onEndSession();
 		}
 			

@@ -162,8 +162,7 @@ public class CarControl : MonoBehaviour {
                     Debug.DrawRay(originObj.position, new Vector3(direction.x, direction.y, 0), Color.red);
                     death();
                     
-                    Vector3 pos = originObj.position;
-                    print(Vector2.Distance(new Vector2(pos.x,originObj.position.y), hit.point));
+                    print(Vector2.Distance(new Vector2(originObj.position.x,originObj.position.y), hit.point));
 
                 }
                 else
