@@ -132,20 +132,20 @@ public class CarControl : MonoBehaviour {
     }
     void clearDeer()
     {
-        foreach (Transform go in manager.transform)
+        foreach (Transform child in manager.transform)
         {
-            var ene = go.GetComponent<EnemyScript>();
+            var enemy = child.GetComponent<EnemyScript>();
 
-            if (ene.isBurned)
+            if (enemy.isBurned)
             {
-                if(ene.speed > 0)
+                if(enemy.speed > 0)
                 {
-                    ene.speed = -ene.speed;
+                    enemy.speed = -enemy.speed;
                 }
             }
             else
             {
-                ene.isFly = true;
+                enemy.isFly = true;
             }
         }
     }
@@ -236,8 +236,8 @@ public class CarControl : MonoBehaviour {
     {
         if (!go.GetComponent<EnemyScript>().isBurned && !go.GetComponent<EnemyScript>().isDone)
         {
-            var iObj = Instantiate(gift, transform.position, gift.transform.rotation) as GameObject;
-            iObj.GetComponent<giftScript>().target = go.GetComponent<EnemyScript>().giftPlace;
+            var thrownGift = Instantiate(gift, transform.position, gift.transform.rotation) as GameObject;
+            thrownGift.GetComponent<giftScript>().target = go.GetComponent<EnemyScript>().giftPlace;
             if (manager.isLeveling)
             {
                 manager.score++;
@@ -251,14 +251,14 @@ public class CarControl : MonoBehaviour {
             go.GetComponent<EnemyScript>().isDone = true;
 
             audio.PlayOneShot(swoosh);
-            int anima = Random.Range(0, 2);
+            int hohoRoll = Random.Range(0, 2);
 
-            if (anima == 0)
+            if (hohoRoll == 0)
             {
                 if (!audio.isPlaying)
                 {
-                    int i = Random.Range(0, 2);
-                    if (i == 0)
+                    int whichHoho = Random.Range(0, 2);
+                    if (whichHoho == 0)
                     {
                         audio.clip = hoho1;
                         audio.Play();

@@ -40,9 +40,9 @@ public class CarManager : MonoBehaviour {
     {
         if (isGame)
         {
-            var iObj = Instantiate(enemies[Random.Range(0, enemies.Length)], roadPosition(), Quaternion.identity) as GameObject;
-            iObj.transform.parent = transform;
-            iObj.GetComponent<EnemyScript>().speed = generalSpeed;
+            var enemy = Instantiate(enemies[Random.Range(0, enemies.Length)], roadPosition(), Quaternion.identity) as GameObject;
+            enemy.transform.parent = transform;
+            enemy.GetComponent<EnemyScript>().speed = generalSpeed;
         }
     }
 
@@ -51,9 +51,9 @@ public class CarManager : MonoBehaviour {
     {
         if (isGame)
         {
-            var iObj = Instantiate(bonus, roadPosition(), Quaternion.identity) as GameObject;
-            iObj.GetComponent<BonusScript>().manager = this;
-            iObj.GetComponent<BonusScript>().speed = generalSpeed;
+            var newBonus = Instantiate(bonus, roadPosition(), Quaternion.identity) as GameObject;
+            newBonus.GetComponent<BonusScript>().manager = this;
+            newBonus.GetComponent<BonusScript>().speed = generalSpeed;
         }
     }
 
