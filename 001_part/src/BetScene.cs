@@ -24,7 +24,7 @@ public class BetScene : MonoBehaviour
 	public virtual void  Awake (){
 		PlayerPrefs.SetInt("betAmount",0);
 		
-		PlayerPrefs.SetInt("BetSceneEntered", (PlayerPrefs.GetInt("BetSceneEntered")) + 1);
+		PlayerPrefs.SetInt("BetSceneEntered", PlayerPrefs.GetInt("BetSceneEntered") + 1);
 		
 		UpdateText();
 		
